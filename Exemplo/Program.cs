@@ -85,7 +85,8 @@ MemberInfo Membro(Type tipo, string nome)
 
 object Ler(Type tipo, object alvo, string nome)
 {
-    return Membro(tipo, nome) is FieldInfo campo ? campo.GetValue(alvo) : ((PropertyInfo)Membro(tipo, nome)).GetValue(alvo);
+    MemberInfo membro = Membro(tipo, nome);
+    return membro is FieldInfo campo ? campo.GetValue(alvo) : ((PropertyInfo)membro).GetValue(alvo);
 }
 
 // Numbers, true/false, enum names, and for a GameObject or component the name of an active object.
