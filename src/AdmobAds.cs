@@ -51,8 +51,8 @@ public class AdmobAds : MonoBehaviour
         // Initialize the Google Mobile Ads SDK.
         MobileAds.Initialize(deviceID);
         mRewardedAd = RewardBasedVideoAd.Instance;
-        // The rewarded-video object is a shared singleton; subscribing here once means every
-        // rewarded view unlocks the car through MenuController.
+        // The rewarded-video object is a shared singleton; subscribing here and leaving in
+        // OnDestroy means every rewarded view unlocks the car once through MenuController.
         mRewardedAd.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
 
         RequestBanner();
@@ -60,6 +60,10 @@ public class AdmobAds : MonoBehaviour
         RequestRewardBasedVideo();
     }
 
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+    }
    
     //Banner
     public void RequestBanner()

@@ -38,7 +38,7 @@ public class FPSCounter : MonoBehaviour
             //gets the time
             float lastTime = Time.realtimeSinceStartup;
 
-            yield return new WaitForSeconds(frequency);
+            yield return new WaitForSecondsRealtime(frequency);
 
             //sets the timeSpan
             float timeSpan = Time.realtimeSinceStartup - lastTime;

@@ -71,15 +71,15 @@ public class FacebookEPlayeAppStore : MonoBehaviour
 
     private bool checkPackageAppIsPresent(string package)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
        
-        AndroidJavaObject pm = ca.Call<AndroidJavaObject>("getPackageManager");
-        AndroidJavaObject listOfPackages = pm.Call<AndroidJavaObject>("getInstalledPackages", 0);
+        using AndroidJavaObject pm = ca.Call<AndroidJavaObject>("getPackageManager");
+        using AndroidJavaObject listOfPackages = pm.Call<AndroidJavaObject>("getInstalledPackages", 0);
         int size = listOfPackages.Call<int> ("size");
         for (int x = 0; x < size; x++)
         {
-            AndroidJavaObject obj = listOfPackages.Call<AndroidJavaObject>("get", x);
+            using AndroidJavaObject obj = listOfPackages.Call<AndroidJavaObject>("get", x);
             string p = obj.Get<string>("packageName");
             if (p.CompareTo(package) == 0)
             {

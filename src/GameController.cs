@@ -220,7 +220,7 @@ public class GameController : MonoBehaviour
         player.GetComponent<Rigidbody>().useGravity = true;
         player.GetComponent<Rigidbody>().isKinematic = false;
         player.GetComponent<CapsuleCollider>().enabled = true;
-        player.transform.rotation = new Quaternion(player.transform.rotation.x, 180, player.transform.rotation.z,0);
+        player.transform.rotation = Quaternion.Euler(player.transform.eulerAngles.x, 180, player.transform.eulerAngles.z);
     }
     
 

@@ -108,6 +108,7 @@ namespace UnityEngine
         {
             foreach (GameObject o in objects)
             {
+                o.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList().ForEach(b => b.SendMessage("OnDestroy"));
                 o.destroyed = true;
                 o.components.ForEach(c => c.destroyed = true);
             }
@@ -158,7 +159,7 @@ namespace UnityEngine
         {
             if (routine.MoveNext())
             {
-                float wait = routine.Current is WaitForSeconds w ? w.seconds : Time.deltaTime / 2;
+                float wait = routine.Current is WaitForSeconds w ? w.seconds : routine.Current is WaitForSecondsRealtime r ? r.seconds : Time.deltaTime / 2;
                 routines.Add((routine, Time.time + wait));
             }
         }
@@ -183,6 +184,13 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
+    // There is no time scale here, so real time runs as game time.
+    public class WaitForSecondsRealtime
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float time) => seconds = time;
+    }
+
     public class WaitForFixedUpdate
     {
     }
@@ -193,6 +201,7 @@ namespace UnityEngine
         readonly List<Transform> children = new List<Transform>();
         public Vector3 position;
         public Quaternion rotation = new Quaternion(0, 0, 0, 1);
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Transform parent
         {
@@ -351,6 +360,28 @@ namespace UnityEngine
             this.w = w;
         }
 
+        // Unity turns about z, then x, then y.
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            float cx = MathF.Cos(x * MathF.PI / 360), sx = MathF.Sin(x * MathF.PI / 360);
+            float cy = MathF.Cos(y * MathF.PI / 360), sy = MathF.Sin(y * MathF.PI / 360);
+            float cz = MathF.Cos(z * MathF.PI / 360), sz = MathF.Sin(z * MathF.PI / 360);
+            return new Quaternion(cz * cy * sx + cx * sy * sz, cz * cx * sy - cy * sx * sz, cx * cy * sz - sx * sy * cz, cx * cy * cz + sx * sy * sz);
+        }
+
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                float ex = MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1));
+                float ey = MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                float ez = MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+            }
+        }
+
+        static float Degrees(float radians) => (radians * 180 / MathF.PI % 360 + 360) % 360;
+
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
             t = Math.Clamp(t, 0, 1);
@@ -447,7 +478,7 @@ namespace UnityEngine
     /// Stand-in for the Android device: answers the package manager calls with the names in
     /// installedPackages, empty unless filled.
     /// </summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public static readonly List<string> installedPackages = new List<string>();
         readonly object value;
@@ -469,6 +500,11 @@ namespace UnityEngine
 
         // The only field read is a package's packageName.
         public T Get<T>(string fieldName) => (T)value;
+
+        // No Java reference lies behind this object, so there is nothing to release.
+        public void Dispose()
+        {
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
