@@ -159,7 +159,12 @@ namespace UnityEngine
         {
             if (routine.MoveNext())
             {
-                float wait = routine.Current is WaitForSeconds w ? w.seconds : routine.Current is WaitForSecondsRealtime r ? r.seconds : Time.deltaTime / 2;
+                float wait = routine.Current switch
+                {
+                    WaitForSeconds w => w.seconds,
+                    WaitForSecondsRealtime r => r.seconds,
+                    _ => Time.deltaTime / 2
+                };
                 routines.Add((routine, Time.time + wait));
             }
         }
@@ -363,9 +368,10 @@ namespace UnityEngine
         // Unity turns about z, then x, then y.
         public static Quaternion Euler(float x, float y, float z)
         {
-            float cx = MathF.Cos(x * MathF.PI / 360), sx = MathF.Sin(x * MathF.PI / 360);
-            float cy = MathF.Cos(y * MathF.PI / 360), sy = MathF.Sin(y * MathF.PI / 360);
-            float cz = MathF.Cos(z * MathF.PI / 360), sz = MathF.Sin(z * MathF.PI / 360);
+            float half = MathF.PI / 360;
+            float cx = MathF.Cos(x * half), sx = MathF.Sin(x * half);
+            float cy = MathF.Cos(y * half), sy = MathF.Sin(y * half);
+            float cz = MathF.Cos(z * half), sz = MathF.Sin(z * half);
             return new Quaternion(cz * cy * sx + cx * sy * sz, cz * cx * sy - cy * sx * sz, cx * cy * sz - sx * sy * cz, cx * cy * cz + sx * sy * sz);
         }
 
