@@ -366,10 +366,10 @@ public class GameController : MonoBehaviour
         // Indices are saved by ModificarSons under "texturaSom_" plus the material name. A missing
         // key gives 0, the first texture. A saved index must stay below texturas.Length, and this
         // array must match the order of the menu's array.
-        corCaixa.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corCaixa.name.ToString())]);
-        corCorneta.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corCorneta.name.ToString())]);
-        corTwister.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corTwister.name.ToString())]);
-        corFundoAltoFalante.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corFundoAltoFalante.name.ToString())]);
+        corCaixa.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corCaixa.name)]);
+        corCorneta.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corCorneta.name)]);
+        corTwister.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corTwister.name)]);
+        corFundoAltoFalante.SetTexture("_MainTex", texturas[PlayerPrefs.GetInt("texturaSom_" + corFundoAltoFalante.name)]);
     }
 
     public void DesabafarSomDentroCarro()

@@ -38,8 +38,8 @@ public class IntensidadeCorVidros : MonoBehaviour
         Carro.Instance.corVidro.color = cor;
         // The colour and the alpha are saved under separate keys, both built from the material
         // name.
-        RCC_PlayerPrefsX.SetColor(Carro.Instance.corVidro.name.ToString(), cor);
-        PlayerPrefs.SetFloat("alfa_" + Carro.Instance.corVidro.name.ToString(), valor);
+        RCC_PlayerPrefsX.SetColor(Carro.Instance.corVidro.name, cor);
+        PlayerPrefs.SetFloat("alfa_" + Carro.Instance.corVidro.name, valor);
     }
 
 }

@@ -14,7 +14,7 @@ public class ModificarSons : MonoBehaviour
         matSom.SetTexture("_MainTex", texturas[numCor]);
         // The saved index is read back by GameController.CarregarTexturaSom, so numCor must be a
         // valid index there too.
-        PlayerPrefs.SetInt("texturaSom_" + matSom.name.ToString(), numCor);
+        PlayerPrefs.SetInt("texturaSom_" + matSom.name, numCor);
     }
 
     void Start()

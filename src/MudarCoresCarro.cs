@@ -22,19 +22,19 @@ public class MudarCoresCarro : MonoBehaviour
     {
         Carro.Instance.corCarro.color = cores[numCor];
         // Saved under the material's name, so materials sharing a name share one setting.
-        RCC_PlayerPrefsX.SetColor(Carro.Instance.corCarro.name.ToString(), cores[numCor]);
+        RCC_PlayerPrefsX.SetColor(Carro.Instance.corCarro.name, cores[numCor]);
     }
 
     public void MudarCorRoda(int numCor)
     {
         Carro.Instance.corRoda.color = cores[numCor];
-        RCC_PlayerPrefsX.SetColor(Carro.Instance.corRoda.name.ToString(), cores[numCor]);
+        RCC_PlayerPrefsX.SetColor(Carro.Instance.corRoda.name, cores[numCor]);
         // The workshop wheel colour follows this choice but is not saved here.
         Oficina.Instance.corRodaCarros.color = cores[numCor];
     }
     public void MudarCorVidro(int numCor)
     {
         Carro.Instance.corVidro.color = cores[numCor];
-        RCC_PlayerPrefsX.SetColor(Carro.Instance.corVidro.name.ToString(), cores[numCor]);
+        RCC_PlayerPrefsX.SetColor(Carro.Instance.corVidro.name, cores[numCor]);
     }
 }
