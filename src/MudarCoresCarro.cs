@@ -12,7 +12,7 @@ public class MudarCoresCarro : MonoBehaviour
         {
             // The button takes the palette colour before alpha is forced to 1, so buttons keep the
             // palette alpha while the car colours are opaque.
-            bntCores[x].gameObject.GetComponent<Image>().color = cores[x];
+            bntCores[x].GetComponent<Image>().color = cores[x];
             cores[x].a = 1;
 
         }
